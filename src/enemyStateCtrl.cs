@@ -84,8 +84,7 @@ public class enemyStateCtrl : MonoBehaviour
             spawnTemp.GetComponent<particleScr>().SetParticleColor(particleColor);
         }
         GlobalControllerScr.Instance.OnEnemyDeath();
-        // Uses a fixed 0.5 shake; the shakePower field is not read here.
-        screenshakeScr.Instance.ShakeShake(0.5f);
+        screenshakeScr.Instance.ShakeShake(shakePower);
         Destroy(gameObject);
     }
 }

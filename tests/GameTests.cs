@@ -80,11 +80,12 @@ public class GameTests
         enemyStateCtrl enemy = Enemy("enemy2", 3);
         enemy.qtdParticles = 4;
         enemy.particleColor = new Color(1, 0, 0);
+        enemy.shakePower = 0.8f;
         enemy.OnHit(2);
         Assert.Equal(1f, enemy.HP);
         Assert.Empty(Find<particleScr>());
         enemy.OnHit(1.5f);
-        Assert.Equal(0.5f, camera.power);
+        Assert.Equal(0.8f, camera.power);
         Assert.Equal(1, GlobalControllerScr.Instance.score);
         particleScr[] particles = Find<particleScr>();
         Assert.Equal(4, particles.Length);
