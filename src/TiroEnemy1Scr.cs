@@ -4,6 +4,7 @@ public class TiroEnemy1Scr : MonoBehaviour
 {
     public void Die()
     {
+        GlobalControllerScr.Instance.OnEnemyDeath();
         Destroy(gameObject);
     }
 }

@@ -47,7 +47,7 @@ public class TiroPlayer1Scr : MonoBehaviour {
 				other.gameObject.CompareTag ("tiroEnemy1")
 			) {
 				// Set first: Destroy only takes effect after this frame, so another trigger in the
-				// same frame would otherwise score and burst again.
+				// same frame would otherwise hit and burst again.
 				useless = true;
 				if (other.GetComponent<enemyStateCtrl> () != null) {
 					other.GetComponent<enemyStateCtrl>().OnHit(power);
@@ -56,8 +56,6 @@ public class TiroPlayer1Scr : MonoBehaviour {
 				} else if (other.GetComponent<TiroEnemy5Scr> () != null) {
 					other.GetComponent<TiroEnemy5Scr>().Die ();
 				}
-
-				GlobalControllerScr.Instance.OnEnemyDeath ();
 
 				for (int i = 0; i < 7; i++) {
 					GameObject particleInstGO = Instantiate (ReferencesScr.Instance.particlePrefab, transform.position, Quaternion.identity) as GameObject;

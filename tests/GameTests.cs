@@ -43,16 +43,21 @@ public class GameTests
     [Fact]
     public void PlayerShotHitsOneEnemyOnceScoresBurstsAndIsDestroyed()
     {
+        Scene.Camera();
         Scene.Controller();
         enemyStateCtrl first = Enemy("enemy3", 5), second = Enemy("enemy5", 5);
         Scene.Shot(0, 0);
         Engine.Step(0.01f);
         Assert.Equal(9f, first.HP + second.HP);
-        Assert.Equal(1, GlobalControllerScr.Instance.score);
+        Assert.Equal(0, GlobalControllerScr.Instance.score);
         particleScr[] particles = Find<particleScr>();
         Assert.Equal(7, particles.Length);
         Assert.All(particles, p => Assert.InRange(p.angle, 240f, 300f));
         Assert.Empty(Find<TiroPlayer1Scr>());
+        first.HP = second.HP = 1;
+        Scene.Shot(0, 0);
+        Engine.Step(0.01f);
+        Assert.Equal(1, GlobalControllerScr.Instance.score);
     }
 
     [Fact]
