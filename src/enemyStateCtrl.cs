@@ -18,6 +18,7 @@ public class enemyStateCtrl : MonoBehaviour
     }
     //---------------------------------
     public bool isMeteor;
+    public bool isDead;
     public int meteorGen;
     public int qtdParticles;
     public Color particleColor;
@@ -58,10 +59,10 @@ public class enemyStateCtrl : MonoBehaviour
     public void OnHit(float power_)
     {
         HP -= power_;
-        // Die can run more than once if hits keep arriving on the same frame before Destroy takes
-        // effect.
-        if (HP <= 0)
-        { Die(); }
+        // Hits that keep arriving on the same frame, before Destroy takes effect, must not run Die
+        // again; isDead is set after Die so that the meteor clones don't copy it.
+        if ((HP <= 0) && (!isDead))
+        { Die(); isDead = true; }
     }
     //-------------------------------------------------------------------------------------------
     public void Die()
