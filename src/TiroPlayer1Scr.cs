@@ -58,7 +58,7 @@ public class TiroPlayer1Scr : MonoBehaviour {
 				}
 
 				for (int i = 0; i < 7; i++) {
-					GameObject particleInstGO = Instantiate (ReferencesScr.Instance.particlePrefab, transform.position, Quaternion.identity) as GameObject;
+					GameObject particleInstGO = Instantiate (ReferencesScr.Instance.particlePrefab, transform.position, Quaternion.identity);
 					particleInstGO.transform.localScale = particleInstGO.transform.localScale / Random.Range (1.0f, 1.5f);
 					particleInstGO.transform.rotation = Quaternion.Euler (0, 0, Random.Range (0.0f, 360.0f));
 					particleScr particleInstGOScr = particleInstGO.GetComponent<particleScr> ();
